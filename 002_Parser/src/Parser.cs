@@ -222,8 +222,8 @@ namespace Parser {
                 return operand;
             }
             // At top level, "1+2" ends without ')', so the pending second operand is attached
-            // here.
-            if (expression is BinaryOperation binaryOpFin && operand != null && state == State.ClosingBracket)
+            // here. A single last digit leaves the state at Number, as the loop ends before it runs.
+            if (expression is BinaryOperation binaryOpFin && operand != null && state is State.ClosingBracket or State.Number)
             {
                 binaryOpFin.SecondOperand = operand;
                 return expression;
