@@ -46,6 +46,8 @@ public class ParserTests
     [InlineData("x+1", "Expression has to start with '(' or a digit.")]
     [InlineData("1a2", "Unknown operator: a")]
     [InlineData("1+2+3", "Missing closing bracket.")]
+    [InlineData("(1+2", "Missing closing bracket.")]
+    [InlineData("1+2)*3", "Missing opening bracket.")]
     public void MalformedInputThrows(string input, string message)
     {
         Assert.Equal(message, Assert.ThrowsAny<Exception>(() => Parse(input)).Message);

@@ -81,6 +81,11 @@ namespace Parser {
                             // the matching ')', and the loop increment then moves past it.
                             stringIndex += 1;
                             operand = ReadExpression(ref stringIndex, input);
+                            // A group that ran to the end of input was never closed.
+                            if (stringIndex >= input.Length)
+                            {
+                                throw new Exception("Missing closing bracket.");
+                            }
                             // This uses the same rule as after a number. A bracketed group before
                             // any operator becomes the first operand; after an operator it must
                             // close the enclosing level.
@@ -248,7 +253,13 @@ namespace Parser {
                 throw new Exception("Parser has not been initialized.");
             }
             int index = 0;
-            return ReadExpression(ref index, Input);
+            IExpression expression = ReadExpression(ref index, Input);
+            // A top-level return before the end of input stopped on a ')' with no matching '('.
+            if (index < Input.Length)
+            {
+                throw new Exception("Missing opening bracket.");
+            }
+            return expression;
         }
     }
 }
