@@ -211,7 +211,6 @@ namespace Parser {
                         {
                             ArgumentNullException.ThrowIfNull(operand, "exp");
                             unaryOp.Operand = operand;
-                            state = State.ClosingBracket;
                         }
                         else if (expression == null && operand != null)
                         {
